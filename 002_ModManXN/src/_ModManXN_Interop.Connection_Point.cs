@@ -2,6 +2,7 @@ namespace ModManXN
 {
     using System;
     using System.Collections;
+    using System.Reflection;
     using System.Runtime.InteropServices;
 
     /// <summary>
@@ -280,8 +281,24 @@ namespace ModManXN
         {
             // The finalizer's cleanup runs now, and SuppressFinalize stops the garbage collector
             // from running it a second time.
-            Finalize();
+            GetType().GetMethod("Finalize", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(this, null);
             GC.SuppressFinalize(this);
+        }
+        /// <summary>
+        /// Unadvises every sink still held, so the engine stops calling them.
+        /// </summary>
+        ~IXModManEvents_EventProvider()
+        {
+            lock(this)
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    foreach (IXModManEvents_SinkHelper sinkHelper in m_aEventSinkHelpers)
+                        m_ConnectionPoint.Unadvise(sinkHelper.m_dwCookie);
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
         }
     }
 }

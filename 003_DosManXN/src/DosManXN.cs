@@ -384,6 +384,16 @@ namespace DosManXN
 	public delegate void IXDosManEvents_DosOutputEventHandler([In] int i, [In, Out] ref bool Break);
 
 
+	[ComEventInterface(typeof(IXDosManEvents), typeof(IXDosManEvents_EventProvider))]
+	[TypeLibType(16)]
+	[ComVisible(false)]
+	public interface IXDosManEvents_Event
+	{
+		event IXDosManEvents_DosOutputEventHandler DosOutput;
+		event IXDosManEvents_DatOutputEventHandler DatOutput;
+		event IXDosManEvents_SimOutputEventHandler SimOutput;
+	};
+
 	/// <summary>
 	/// This sink implements the event interface for a connection point, and ClassInterfaceType.None
 	/// keeps the runtime from generating a second class interface for it, so only the event
@@ -466,6 +476,17 @@ namespace DosManXN
 		void Extract();
 		[DispId(13), MethodImpl(MethodImplOptions.InternalCall)]
 		void Load();
+		[DispId(6)]
+		string DataPath { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(7)]
+		XDrugVector DrugVector { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+	};
+
+	[ComImport]
+	[Guid("BE530A35-FB10-4F2A-8E03-F5EC3B87548F")]
+	[CoClass(typeof(XDatabaseClass))]
+	public interface XDatabase : IXDatabase
+	{
 	};
 
 	//
@@ -486,6 +507,23 @@ namespace DosManXN
 		void Save([In, MarshalAs(UnmanagedType.BStr)] string FileName);
 		[DispId(11), MethodImpl(MethodImplOptions.InternalCall)]
 		void Load([In, MarshalAs(UnmanagedType.BStr)] string FileName);
+		[DispId(4)]
+		XPatient Patient { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(5)]
+		XDrug Drug { [DispId(5), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(6)]
+		XSettings Settings { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(7)]
+		XDosage Dosage { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(8)]
+		XDatabase Database { [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+	};
+
+	[ComImport]
+	[Guid("55D20750-0BB5-4DF1-BE50-1611E3B2153F")]
+	[CoClass(typeof(XDosManClass))]
+	public interface XDosMan : IXDosMan, IXDosManEvents_Event
+	{
 	};
 
 	//
@@ -512,6 +550,22 @@ namespace DosManXN
 		void ClearDoseUnits();
 		[DispId(12), MethodImpl(MethodImplOptions.InternalCall)]
 		void ClearTimeUnits();
+		/// <summary>
+		/// DoseUnits is an indexed property like TimeUnits, with one DispId for both accessors.
+		/// </summary>
+		[DispId(16), MethodImpl(MethodImplOptions.InternalCall)]
+		double get_DoseUnits([In] int Index);
+		[DispId(16), MethodImpl(MethodImplOptions.InternalCall)]
+		void set_DoseUnits([In] int Index, [In] double Value);
+		[DispId(2)]
+		XTargets Targets { [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+	};
+
+	[ComImport]
+	[Guid("042CBBCB-A964-4D4D-9851-6B7E592CDC8F")]
+	[CoClass(typeof(XSettingsClass))]
+	public interface XSettings : IXSettings
+	{
 	};
 
 	//
@@ -526,6 +580,19 @@ namespace DosManXN
 		void Reset();
 		[DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
 		void CalcParms();
+		[DispId(3)]
+		double Bw { [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(4)]
+		double Ccr { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(5)]
+		double CrCor { [DispId(5), MethodImpl(MethodImplOptions.InternalCall)] get; }
+	};
+
+	[ComImport]
+	[Guid("CD367F34-3EFA-41B4-B1D0-5DCEB668178D")]
+	[CoClass(typeof(XPatientClass))]
+	public interface XPatient : IXPatient
+	{
 	};
 
 	//
@@ -573,6 +640,13 @@ namespace DosManXN
 		void CalcUnits();
 	};
 
+	[ComImport]
+	[Guid("F339704C-1F64-4549-B5EB-A7B565F271DB")]
+	[CoClass(typeof(XDosageClass))]
+	public interface XDosage : IXDosage
+	{
+	};
+
 	//
 	//	Interface: IXDrug
 
@@ -585,6 +659,17 @@ namespace DosManXN
 		void Reset();
 		[DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
 		void CalcParms();
+		[DispId(3)]
+		XNormParm NormParm { [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(4)]
+		XDrugParmInfo ParmInfo { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+	};
+
+	[ComImport]
+	[Guid("B91E5F2A-3146-4258-95BB-3166531B7413")]
+	[CoClass(typeof(XDrugClass))]
+	public interface XDrug : IXDrug
+	{
 	};
 
 	//
@@ -598,6 +683,13 @@ namespace DosManXN
 		[DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		XParameter Parm([In] TXParmIndex ParmIndex);
+	};
+
+	[ComImport]
+	[Guid("C98EB489-D204-4433-BC40-6289D542B0E9")]
+	[CoClass(typeof(XDrugParmInfoClass))]
+	public interface XDrugParmInfo : IXDrugParmInfo
+	{
 	};
 
 	//
@@ -627,5 +719,129 @@ namespace DosManXN
 		[DispId(1), MethodImpl(MethodImplOptions.InternalCall)]
 		[return: MarshalAs(UnmanagedType.Interface)]
 		XParameter Parm([In] TXNEParmIndex ParmIndex);
+	};
+
+	//
+	//	Interface: XRegimen
+
+	/// <summary>Dosing regimen: route, dose Dl, interval Tau, infusion time Tinf, number of doses Ndos</summary>
+	[Guid("F95577EE-E4EE-4A71-893E-BA618C170025")]
+	[TypeLibType(4160)]
+	[ComImport]
+	public interface XRegimen
+	{
+		[DispId(1)]
+		TXRoaType Roa { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(2)]
+		double Tinf { [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(3)]
+		double Dl { [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(4)]
+		double Tau { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(5)]
+		int Ndos { [DispId(5), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(5), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(6)]
+		XProfile ProfileN { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+		[DispId(7)]
+		XProfile ProfileSS { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.Interface)] get; }
+	};
+
+	//
+	//	Interface: XProfile
+
+	/// <summary>Concentration profile of one dosing interval</summary>
+	[Guid("7D327FB1-AEEB-4491-A49F-40FAAE1ACE9B")]
+	[TypeLibType(4160)]
+	[ComImport]
+	public interface XProfile
+	{
+		[DispId(1)]
+		double Cmax { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] get; }
+		[DispId(2)]
+		double Cmin { [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; }
+		[DispId(3)]
+		double Cave { [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] get; }
+	};
+
+	//
+	//	Interface: XTargets
+
+	/// <summary>Target concentrations</summary>
+	[Guid("623C37CD-323D-42C1-8CCD-329F75A3520E")]
+	[TypeLibType(4160)]
+	[ComImport]
+	public interface XTargets
+	{
+		[DispId(1)]
+		double Cmin { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(2)]
+		double Cmax { [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] set; }
+	};
+
+	//
+	//	Interface: XNormParm
+
+	/// <summary>Normalised drug parameters</summary>
+	[Guid("E84073CC-7F0F-457B-8EEC-7E42B4EAE7B4")]
+	[TypeLibType(4160)]
+	[ComImport]
+	public interface XNormParm
+	{
+		[DispId(1)]
+		int Ncomp { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(2)]
+		double CLm { [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(3)]
+		double CLr { [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(4)]
+		double V1 { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] set; }
+	};
+
+	//
+	//	Interface: XParameter
+
+	/// <summary>One drug parameter</summary>
+	[Guid("8E09EB9D-3A36-4B28-88CE-01C97906B297")]
+	[TypeLibType(4160)]
+	[ComImport]
+	public interface XParameter
+	{
+		[DispId(1)]
+		string Name { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+		[DispId(2)]
+		double Value { [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; }
+		[DispId(3)]
+		string PUnit { [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+		[DispId(4)]
+		TXParmState State { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] get; }
+	};
+
+	//
+	//	Interface: XDrugVector
+
+	/// <summary>Record selection of the drug database</summary>
+	[Guid("4FD87C66-6259-4395-B04F-25EE1258A872")]
+	[TypeLibType(4160)]
+	[ComImport]
+	public interface XDrugVector
+	{
+		[DispId(1)]
+		int DrugID { [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(1), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(2)]
+		int IndID { [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(2), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(3)]
+		int RoaID { [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(3), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(4)]
+		int PopID { [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] get; [DispId(4), MethodImpl(MethodImplOptions.InternalCall)] set; }
+		[DispId(5)]
+		string Drug { [DispId(5), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+		[DispId(6)]
+		string Ind { [DispId(6), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+		[DispId(7)]
+		string Roa { [DispId(7), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+		[DispId(8)]
+		string Pop { [DispId(8), MethodImpl(MethodImplOptions.InternalCall)] [return: MarshalAs(UnmanagedType.BStr)] get; }
+		[DispId(9)]
+		TXQueryOption QueryOption { [DispId(9), MethodImpl(MethodImplOptions.InternalCall)] get; }
 	};
 }

@@ -1,27 +1,42 @@
+using DosManXN;
 using ModManXN;
 using System;
+using System.IO;
 
 namespace TestFunc
 {
 
 /// <summary>
-/// Each sample creates its own model manager and runs one scenario through Execute against a model
-/// folder.
+/// Each sample creates its own model manager and dosage manager and runs one scenario through
+/// Execute against a model folder.
 /// </summary>
 public abstract class Test_Base
 {
     protected XModMan ModMan;
+    protected XDosMan DosMan;
 
-    public abstract void Execute(string ModPath);
+    /// <summary>
+    /// Runs the scenario against the current directory.
+    /// </summary>
+    public virtual void Execute()
+    {
+        Execute(Directory.GetCurrentDirectory());
+    }
+
+    public virtual void Execute(string ModPath)
+    {
+    }
 
     public Test_Base()
     {
         this.ModMan = new XModManClass();
+        this.DosMan = new XDosManClass();
     }
 
     public void Destroy()
     {
         this.ModMan = null;
+        this.DosMan = null;
     }
 
     // helper methods
@@ -64,6 +79,16 @@ public abstract class Test_Base
     public string fmt(double num, int width, int prec)
     {
         return num.ToString("n"+prec).PadLeft(width);
+    }
+
+    protected void PrintRegimen(XRegimen R)
+    {
+        Println(fmt(R.Roa.ToString(), 7) + fmt(R.Dl, 12, 2) + fmt(R.Tau, 8, 2) + fmt(R.Tinf, 6, 2) + fmt(R.Ndos.ToString(), 4));
+    }
+
+    protected void PrintProfile(XProfile P)
+    {
+        Println(fmt(P.Cmax, 10, 4) + fmt(P.Cmin, 10, 4) + fmt(P.Cave, 10, 4));
     }
 }
 

@@ -12,7 +12,7 @@ namespace TestFunc {
             var sett = DosMan.Settings;
             var targets = sett.Targets;
             var reg = DosMan.Dosage;
-            var RP = reg.Regimen(TXRegType.OptRegularDosing);
+            var RP = reg.Regimen(TXRegType.REG_EXA);
 
             // Creatinine clearance is derived from the patient's CrCor factor, so it follows
             // whatever CrCor holds.
@@ -24,23 +24,23 @@ namespace TestFunc {
             xdrugParm.V1 = 0.39;
 
             // Dose and time unit tables are filled from index 1 upward here.
-            sett.DoseUnits[1] = 100.0;
-            sett.DoseUnits[2] = 200.0;
-            sett.DoseUnits[3] = 500.0;
-            sett.DoseUnits[4] = 1000.0;
+            sett.set_DoseUnits(1, 100.0);
+            sett.set_DoseUnits(2, 200.0);
+            sett.set_DoseUnits(3, 500.0);
+            sett.set_DoseUnits(4, 1000.0);
 
-            sett.TimeUnits[1] = 12.0;
-            sett.TimeUnits[2] = 24.0;
+            sett.set_TimeUnits(1, 12.0);
+            sett.set_TimeUnits(2, 24.0);
 
             targets.Cmin = 5.0;
             targets.Cmax = 35.0;
 
-            RP.Roa = TXRoaType.RoaIV;
+            RP.Roa = TXRoaType.ROA_IF;
             RP.Tinf = 1.0;
 
             // Practical dosing is calculated after CalcDos, on the regular dosing regimen.
             reg.CalcDos(true);
-            reg.CalcPracDos(TXRegType.OptRegularDosing);
+            reg.CalcPracDos(TXRegType.REG_EXA);
 
             for (int i = 0; i <= 9; ++i)
                 PrintRegimen(reg.Regimen((TXRegType)i));

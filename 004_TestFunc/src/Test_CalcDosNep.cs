@@ -11,15 +11,15 @@ namespace TestFunc {
             var xdb = DosMan.Database;
             var xdv = DosMan.Database.DrugVector;
             var reg = DosMan.Dosage;
-            var RP = reg.Regimen(TXRegType.OptRegularDosing);
+            var RP = reg.Regimen(TXRegType.REG_EXA);
 
             xdb.DataPath = "NEPharm";
 
             // All four IDs must be set before Fetch, which reads the record they select.
-            xdv.DrugID = xdb.GetID("captopril", TXQueryOption.QryDrug);
-            xdv.IndID = xdb.GetID("hypertension", TXQueryOption.QryInd);
-            xdv.RoaID = xdb.GetID("po", TXQueryOption.QryAdmRoute);
-            xdv.PopID = xdb.GetID("adult", TXQueryOption.QryPop);
+            xdv.DrugID = xdb.GetID("captopril", TXQueryOption.QUERY_DRUG);
+            xdv.IndID = xdb.GetID("hypertension", TXQueryOption.QUERY_IND);
+            xdv.RoaID = xdb.GetID("po", TXQueryOption.QUERY_ROA);
+            xdv.PopID = xdb.GetID("adult", TXQueryOption.QUERY_POP);
 
             xdb.Fetch();
 
@@ -27,7 +27,7 @@ namespace TestFunc {
             xpatient.Bw = 40.0;
 
             reg.CalcDos(true);
-            reg.CalcPracDos(TXRegType.OptRegularDosing);
+            reg.CalcPracDos(TXRegType.REG_EXA);
 
             for (int i = 0; i <= 9; ++i)
                 PrintRegimen(reg.Regimen((TXRegType)i));

@@ -11,10 +11,10 @@ namespace TestFunc {
             // from the database.
             xdb.DataPath = "NEPharm";
 
-            xdv.DrugID = xdb.GetID("captopril", TXQueryOption.QryDrug);
-            xdv.IndID = xdb.GetID("hypertension", TXQueryOption.QryInd);
-            xdv.RoaID = xdb.GetID("po", TXQueryOption.QryAdmRoute);
-            xdv.PopID = xdb.GetID("adult", TXQueryOption.QryPop);
+            xdv.DrugID = xdb.GetID("captopril", TXQueryOption.QUERY_DRUG);
+            xdv.IndID = xdb.GetID("hypertension", TXQueryOption.QUERY_IND);
+            xdv.RoaID = xdb.GetID("po", TXQueryOption.QUERY_ROA);
+            xdv.PopID = xdb.GetID("adult", TXQueryOption.QUERY_POP);
 
             xdb.Fetch();
 			

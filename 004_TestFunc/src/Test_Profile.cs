@@ -7,8 +7,8 @@ namespace TestFunc {
             DosMan.Load("Dump.bin");
                 
             var reg = DosMan.Dosage;
-            var RP = reg.Regimen(TXRegType.OptRegularDosing);
-            var RN = reg.Regimen(TXRegType.OptNeoDosing);
+            var RP = reg.Regimen(TXRegType.REG_EXA);
+            var RN = reg.Regimen(TXRegType.REG_USR);
 
             // Scales the stored dose down by a factor of 100 before profiling.
             RN.Dl = RN.Dl/100.0;
@@ -22,7 +22,7 @@ namespace TestFunc {
             // Recomputes the profile for 1 to 9 doses, then prints the steady-state profile.
             for (int i = 1; i <= 9; ++i) {
                 RN.Ndos = i;
-                reg.CalcProf(TXRegType.OptNeoDosing);
+                reg.CalcProf(TXRegType.REG_USR);
                 Print(i + "  ");
                 PrintProfile(RN.ProfileN);
             }

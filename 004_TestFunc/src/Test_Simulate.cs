@@ -4,6 +4,23 @@ namespace TestFunc {
     public class Test_Simulate : Test_Base {
         double FCmax;
 
+        public override void Execute() {
+            // Needs the state saved by Test_CalcDos.
+            DosMan.Load("Dump.bin");
+
+            var reg = DosMan.Dosage;
+
+            // The table comes first, since it finds the peak that the bar chart scales against.
+            DosMan.SimOutput += SimOutput1;
+            reg.Simulate(TXRegType.REG_EXA);
+            DosMan.SimOutput -= SimOutput1;
+
+            Println("");
+            DosMan.SimOutput += SimOutput2;
+            reg.Simulate(TXRegType.REG_EXA);
+            DosMan.SimOutput -= SimOutput2;
+        }
+
         /// <summary>
         /// Tracks the peak concentration that SimOutput2 scales against.
         /// </summary>

@@ -1,0 +1,44 @@
+[OBJECTS]
+D1 TBolus
+D2 TBolus
+D3 TBolus
+D4 TBolus
+D5 TBolus
+I1 TAbsorption
+I2 TAbsorption
+I3 TAbsorption
+
+[PARAMETERS]
+D1.D 100 0
+D1.k10 0.05 0
+D2.D 200 0
+D2.k10 0.1 0
+D3.D 300 0
+D3.k10 0.15 0
+D4.D 400 0
+D4.k10 0.2 0
+D5.D 500 0
+D5.k10 0.25 0
+I1.k01 1.2 0
+I1.k10 0.1 0
+I1.V 20 0
+I1.D 100 0
+I2.k01 0.9 0
+I2.k10 0.15 0
+I2.V 25 0
+I2.D 200 0
+I3.k01 0.6 0
+I3.k10 0.2 0
+I3.V 30 0
+I3.D 300 0
+
+[VARIABLES]
+D1.A1 100 0
+D2.A1 200 0
+D3.A1 300 0
+D4.A1 400 0
+D5.A1 500 0
+
+[SIMULATION]
+Tend 24
+Tout 2
