@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using ModManXN;
@@ -9,25 +8,11 @@ namespace Tests
 {
     public class FittingTests
     {
-        private static string[] After(string[] Lines, string Heading)
-        {
-            return Lines.SkipWhile(l => l != Heading).Skip(1).TakeWhile(l => l != "").Where(l => !l.StartsWith("Press")).ToArray();
-        }
-
-        private static XModManClass Built(string Model)
-        {
-            var modMan = new XModManClass();
-            modMan.LoadClasses(Path.Combine(Program.Dir, "Classes", "Classes.ini"));
-            modMan.LoadModel(Path.Combine(Program.Dir, "Models", Model));
-            modMan.BuildModel(TCalcMode.cmDefault, TCommand.cmd_All);
-            return modMan;
-        }
-
         [Fact]
         public void FittingFindsTheValuesTheDataWereMadeFrom()
         {
             // F01b.mod was made from L1 0.8, P1 80, L2 0.1 (fixed), P2 20 with 1 % noise.
-            var rows = After(Program.Lines(Program.Run("Test_Fitting")), "Param\t\tMean\t\tSE").Select(Program.Fields).ToDictionary(f => f[0], f => f.Skip(1).Select(Program.Num).ToArray());
+            var rows = Program.After(Program.Lines(Program.Run("Test_Fitting")), "Param\t\tMean\t\tSE").Select(Program.Fields).ToDictionary(f => f[0], f => f.Skip(1).Select(Program.Num).ToArray());
             Assert.Equal(new[] { "E.L1", "E.P1", "E.L2", "E.P2" }, rows.Keys);
             Assert.Equal(new[] { 0.1, 0.0 }, rows["E.L2"]);
             foreach (var (name, value) in new[] { ("E.L1", 0.8), ("E.P1", 80.0), ("E.P2", 20.0) })
@@ -40,7 +25,7 @@ namespace Tests
         [Fact]
         public void FittingEventsReportEachIterationWithSosqNotRising()
         {
-            var rows = After(Program.Lines(Program.Run("Test_FittingEvents")), "Nit\tSosq").Select(Program.Fields).ToArray();
+            var rows = Program.After(Program.Lines(Program.Run("Test_FittingEvents")), "Nit\tSosq").Select(Program.Fields).ToArray();
             Assert.True(rows.Length > 2);
             Assert.Equal(Enumerable.Range(1, rows.Length).Select(i => i.ToString()), rows.Select(f => f[0]));
             double[] sosq = rows.Select(f => Program.Num(f[1])).ToArray();
@@ -52,7 +37,7 @@ namespace Tests
         public void CorrelationsAreASquareMatrixWithUnitDiagonal()
         {
             string[] lines = Program.Lines(Program.Run("Test_IterateCorrelations"));
-            string[][] rows = After(lines, "Symbol\tE.L1\tE.P1\tE.L2\tE.P2\t").Select(Program.Fields).ToArray();
+            string[][] rows = Program.After(lines, "Symbol\tE.L1\tE.P1\tE.L2\tE.P2\t").Select(Program.Fields).ToArray();
             Assert.Equal(new[] { "E.L1", "E.P1", "E.L2", "E.P2" }, rows.Select(r => r[0]));
             for (int i = 0; i < 4; i++)
             {
@@ -69,10 +54,10 @@ namespace Tests
         public void ObservationsMergedByTimeThenBySymbolWithPredictions()
         {
             string[] lines = Program.Lines(Program.Run("Test_IterateObservations"));
-            double[][] merged = After(lines, "Time\t\tObs\t\tPred").Select(l => Program.Fields(l).Select(Program.Num).ToArray()).ToArray();
+            double[][] merged = Program.After(lines, "Time\t\tObs\t\tPred").Select(l => Program.Fields(l).Select(Program.Num).ToArray()).ToArray();
             string[] separated = lines.SkipWhile(l => l != "Separated observation list:").ToArray();
-            double[][] a = After(separated, "A.C1").Select(l => Program.Fields(l).Select(Program.Num).ToArray()).ToArray();
-            double[][] b = After(separated, "B.C1").Select(l => Program.Fields(l).Select(Program.Num).ToArray()).ToArray();
+            double[][] a = Program.After(separated, "A.C1").Select(l => Program.Fields(l).Select(Program.Num).ToArray()).ToArray();
+            double[][] b = Program.After(separated, "B.C1").Select(l => Program.Fields(l).Select(Program.Num).ToArray()).ToArray();
             Assert.Equal(16, merged.Length);
             Assert.Equal(merged.Select(o => o[0]).OrderBy(t => t), merged.Select(o => o[0]));
             Assert.Equal(merged.Select(o => string.Join(" ", o)).OrderBy(s => s), a.Concat(b).Select(o => string.Join(" ", o)).OrderBy(s => s));
@@ -97,7 +82,7 @@ namespace Tests
         [Fact]
         public void OptimizeWithNothingToFitGivesErrorCode5()
         {
-            XModManClass modMan = Built("A01a.mod");
+            XModManClass modMan = Program.Built("A01a.mod");
             var e = Assert.Throws<COMException>(() => modMan.Optimize());
             Assert.Equal(unchecked((int)0x80040005), e.ErrorCode);
         }
@@ -105,7 +90,7 @@ namespace Tests
         [Fact]
         public void FitControlBreakStopsTheFit()
         {
-            XModManClass modMan = Built("F01b.mod");
+            XModManClass modMan = Program.Built("F01b.mod");
             int outputs = 0;
             IXModManEvents_FitControlEventHandler control = (ref bool Break) => Break = true;
             modMan.FitControl += control;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
 using ModManXN;
 using Xunit;
 
@@ -11,29 +10,14 @@ namespace Tests
     {
         private static readonly string[] Classes = { "TExp1", "TExp2", "TBolus", "TAbsorption" };
 
-        /// <summary>The lines that follow a heading line, up to the next blank line.</summary>
-        private static string[] After(string[] Lines, string Heading)
-        {
-            return Lines.SkipWhile(l => l != Heading).Skip(1).TakeWhile(l => l != "").ToArray();
-        }
-
-        private static XModManClass Built(string Model)
-        {
-            var modMan = new XModManClass();
-            modMan.LoadClasses(Path.Combine(Program.Dir, "Classes", "Classes.ini"));
-            modMan.LoadModel(Path.Combine(Program.Dir, "Models", Model));
-            modMan.BuildModel(TCalcMode.cmDefault, TCommand.cmd_All);
-            return modMan;
-        }
-
         [Fact]
         public void IterateClasses()
         {
             string[] lines = Program.Lines(Program.Run("Test_IterateClasses"));
             Assert.Contains("Number of classes : 4", lines);
-            Assert.Equal(Classes.Select((c, i) => (i + 1) + "\t" + c), After(lines, "List of classes:"));
-            Assert.Equal(new[] { "1\tk01", "2\tk10", "3\tV", "4\tD" }, After(lines, "List of parameters in TAbsorption"));
-            Assert.Equal(new[] { "1a", "1b", "1c", "2a", "2b", "2c", "2d" }.Select(m => m + "\tk01"), After(lines, "Alternate symbol addressing modes:"));
+            Assert.Equal(Classes.Select((c, i) => (i + 1) + "\t" + c), Program.After(lines, "List of classes:"));
+            Assert.Equal(new[] { "1\tk01", "2\tk10", "3\tV", "4\tD" }, Program.After(lines, "List of parameters in TAbsorption"));
+            Assert.Equal(new[] { "1a", "1b", "1c", "2a", "2b", "2c", "2d" }.Select(m => m + "\tk01"), Program.After(lines, "Alternate symbol addressing modes:"));
         }
 
         [Fact]
@@ -41,10 +25,10 @@ namespace Tests
         {
             string[] lines = Program.Lines(Program.Run("Test_IterateObjects"));
             Assert.Contains("Number of objects : 8", lines);
-            Assert.Equal(new[] { "D1", "D2", "D3", "D4", "D5", "I1", "I2", "I3" }.Select((o, i) => (i + 1) + "\t" + o), After(lines, "List of objects:").Where(l => !l.StartsWith("Press")));
+            Assert.Equal(new[] { "D1", "D2", "D3", "D4", "D5", "I1", "I2", "I3" }.Select((o, i) => (i + 1) + "\t" + o), Program.After(lines, "List of objects:"));
             Assert.Contains("Class of object I3: TAbsorption", lines);
-            Assert.Equal(new[] { "1\tk01\t0.6", "2\tk10\t0.2", "3\tV\t30", "4\tD\t300" }, After(lines, "List of parameters in object I3:"));
-            Assert.Equal(new[] { "1a", "1b", "1c", "1d", "2a", "2b", "2c", "2d" }.Select(m => m + "\tI3.k01"), After(lines, "Alternate symbol addressing modes:"));
+            Assert.Equal(new[] { "1\tk01\t0.6", "2\tk10\t0.2", "3\tV\t30", "4\tD\t300" }, Program.After(lines, "List of parameters in object I3:"));
+            Assert.Equal(new[] { "1a", "1b", "1c", "1d", "2a", "2b", "2c", "2d" }.Select(m => m + "\tI3.k01"), Program.After(lines, "Alternate symbol addressing modes:"));
         }
 
         [Fact]
@@ -64,9 +48,8 @@ namespace Tests
         public void SimulationEventsReportEachOutputPoint()
         {
             string[] lines = Program.Lines(Program.Run("Test_SimulationEvents"));
-            string[] points = After(lines, "Index\t\tTime");
-            Assert.Equal(Enumerable.Range(0, 13).Select(i => i + "\t\t" + 2 * i), points.Where(l => !l.StartsWith("Press")));
-            Assert.Equal("Press enter to continue ...", points[10]);
+            Assert.Equal(Enumerable.Range(0, 13).Select(i => i + "\t\t" + 2 * i), Program.After(lines, "Index\t\tTime"));
+            Assert.Equal("Press enter to continue ...", lines[Array.IndexOf(lines, "9\t\t18") + 1]);
         }
 
         [Fact]
@@ -80,7 +63,7 @@ namespace Tests
         [Fact]
         public void SimulationStopsOnBreakAndAfterRemoveDeliversNothing()
         {
-            XModManClass modMan = Built("A01a.mod");
+            XModManClass modMan = Program.Built("A01a.mod");
             int calls = 0;
             IXModManEvents_SimOutputEventHandler handler = (int OutIndex, int OutType, ref bool Break) => Break = ++calls == 3;
             modMan.SimOutput += handler;

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using ModManXN;
 using Xunit;
 
 // The samples share Dump.bin in the output folder.
@@ -52,6 +53,22 @@ namespace Tests
         public static string[] Lines(string Output)
         {
             return Output.Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+        }
+
+        /// <summary>The lines that follow a heading line, up to the next blank line, pauses left out.</summary>
+        public static string[] After(string[] Lines, string Heading)
+        {
+            return Lines.SkipWhile(l => l != Heading).Skip(1).TakeWhile(l => l != "").Where(l => !l.StartsWith("Press")).ToArray();
+        }
+
+        /// <summary>A ModMan with the classes and the model loaded and built.</summary>
+        public static XModManClass Built(string Model)
+        {
+            var modMan = new XModManClass();
+            modMan.LoadClasses(Path.Combine(Dir, "Classes", "Classes.ini"));
+            modMan.LoadModel(Path.Combine(Dir, "Models", Model));
+            modMan.BuildModel(TCalcMode.cmDefault, TCommand.cmd_All);
+            return modMan;
         }
 
         public static string[] Fields(string Line)
