@@ -54,6 +54,11 @@ namespace Tests
             }
             Assert.True(profiles[0][0] < profiles[9][0]);
             Assert.Equal(profiles[9][0], profiles[8][0], 2);
+            // Steady state of REG_EXA's regimen at a hundredth of its dose: the targets 35 and 5 mg/l over 100, Cave = Dl / (CL Tau).
+            double[] exa = Regimens(output)[0].Skip(1).Select(Program.Num).ToArray();
+            Assert.Equal(0.35, profiles[9][0], 4);
+            Assert.Equal(0.05, profiles[9][1], 4);
+            Assert.Equal(exa[0] / 100 / ((0.497297297297297 + 0.79 * 2) * 70 * 0.06 * exa[1]), profiles[9][2], 1e-4);
         }
 
         [Fact]

@@ -231,7 +231,7 @@ namespace DosManXN
         private static XProfileClass Profile(XRegimenClass R, Pk pk, int Ndos)
         {
             double start = Ndos > 0 ? (Ndos - 1) * R.Tau : 0;
-            List<double> s = Enumerable.Range(0, 201).Select(i => i * R.Tau / 200).Append(R.Tinf).Where(x => x <= R.Tau).OrderBy(x => x).ToList();
+            List<double> s = Enumerable.Range(0, 200).Select(i => i * R.Tau / 200).Append(R.Tau).Append(R.Tinf).Where(x => x <= R.Tau).OrderBy(x => x).ToList();
             List<double> c = s.Select(x => Conc(R, pk, start + x, Ndos)).ToList();
             double auc = 0;
             for (int i = 1; i < s.Count; i++)
