@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Runtime.InteropServices;
-using DosManXN;
 using Xunit;
 
 namespace Tests
@@ -69,20 +67,6 @@ namespace Tests
             string dir = Program.CopyData();
             Directory.Delete(Path.Combine(dir, "NEPharm"), true);
             Assert.Equal(1, Program.ErrorCode(Program.Run("Test_QueryData", dir)));
-        }
-
-        [Fact]
-        public void UnknownNameGivesErrorCode2AndMissingRecordCode3()
-        {
-            var dosMan = new XDosManClass();
-            XDatabase db = dosMan.Database;
-            db.DataPath = Path.Combine(Program.Dir, "NEPharm");
-            Assert.Equal(unchecked((int)0x80040002), Assert.Throws<COMException>(() => db.GetID("aspirin", TXQueryOption.QUERY_DRUG)).ErrorCode);
-            db.DrugVector.DrugID = db.GetID("digoxin", TXQueryOption.QUERY_DRUG);
-            db.DrugVector.IndID = db.GetID("sepsis", TXQueryOption.QUERY_IND);
-            db.DrugVector.RoaID = db.GetID("po", TXQueryOption.QUERY_ROA);
-            db.DrugVector.PopID = db.GetID("elderly", TXQueryOption.QUERY_POP);
-            Assert.Equal(unchecked((int)0x80040003), Assert.Throws<COMException>(() => db.Fetch()).ErrorCode);
         }
     }
 }

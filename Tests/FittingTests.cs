@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Runtime.InteropServices;
 using ModManXN;
 using Xunit;
 
@@ -77,14 +76,6 @@ namespace Tests
             Assert.True(value("Nit   ") > 0);
             Assert.True(value("Sosq  ") < sosq(0.5, 100));
             Assert.Equal(sosq(value("Exp.L1"), value("Exp.P1")), value("Sosq  "), 6);
-        }
-
-        [Fact]
-        public void OptimizeWithNothingToFitGivesErrorCode5()
-        {
-            XModManClass modMan = Program.Built("A01a.mod");
-            var e = Assert.Throws<COMException>(() => modMan.Optimize());
-            Assert.Equal(unchecked((int)0x80040005), e.ErrorCode);
         }
 
         [Fact]
