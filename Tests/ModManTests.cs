@@ -75,6 +75,8 @@ namespace Tests
             modMan.Simulate();
             Assert.Equal(3, calls);
             Assert.Equal(24, modMan.ModInfo.Tsim);
+
+            modMan.SimOutput -= handler;
         }
     }
 }

@@ -59,6 +59,9 @@ namespace ModManXN
             {
                 lock(this)
                 {
+                    // The list is null before any add and after the last sink is removed, so
+                    // removing then does nothing.
+                    if (m_aEventSinkHelpers == null) return;
                     // Search for the matching delegate
                     int eventSinkCount = m_aEventSinkHelpers.Count;
                     // The count is read before any removal. If the handler was never added,
@@ -116,6 +119,7 @@ namespace ModManXN
             {
                 lock(this)
                 {
+                    if (m_aEventSinkHelpers == null) return;
                     // Search for the matching delegate
                     int eventSinkCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; i < eventSinkCount; i++)
@@ -160,6 +164,7 @@ namespace ModManXN
             {
                 lock(this)
                 {
+                    if (m_aEventSinkHelpers == null) return;
                     // Search for the matching delegate
                     int eventSinkCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; i < eventSinkCount; i++)
@@ -204,6 +209,7 @@ namespace ModManXN
             {
                 lock(this)
                 {
+                    if (m_aEventSinkHelpers == null) return;
                     // Search for the matching delegate
                     int eventSinkCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; i < eventSinkCount; i++)
@@ -248,6 +254,7 @@ namespace ModManXN
             {
                 lock(this)
                 {
+                    if (m_aEventSinkHelpers == null) return;
                     // Search for the matching delegate
                     int eventSinkCount = m_aEventSinkHelpers.Count;
                     for (int i = 0; i < eventSinkCount; i++)
