@@ -414,28 +414,28 @@ namespace DosManXN
 		/// An event with no delegate attached is dropped. In that case Break keeps the value the
 		/// component passed in, so the dosing run is not stopped from here.
 		/// </summary>
-		public void DosOutput([In] int a, [In, Out] ref bool b)
+		public void DosOutput([In] int i, [In, Out] ref bool Break)
 		{
 			if (m_DosOutputDelegate != null) {
-				// The delegate gets b by reference, so a handler that sets Break changes the value
+				// The delegate gets Break by reference, so a handler that sets Break changes the value
 				// the component receives when this method returns.
-				m_DosOutputDelegate(a, ref b); return;
+				m_DosOutputDelegate(i, ref Break); return;
 			}
 		}
 		/// <summary>
 		/// The vector reference comes straight from the component and is handed on unchanged; the
 		/// handler sees the same object, not a copy made by this sink.
 		/// </summary>
-		public void DatOutput([In] int a, [In] int b, [In, MarshalAs(UnmanagedType.Interface)] XDrugVector c, [In] TXDatState d)
+		public void DatOutput([In] int i, [In] int n, [In, MarshalAs(UnmanagedType.Interface)] XDrugVector DrugVector, [In] TXDatState State)
 		{
 			if (m_DatOutputDelegate != null) {
-				m_DatOutputDelegate(a, b, c, d); return;
+				m_DatOutputDelegate(i, n, DrugVector, State); return;
 			}
 		}
-		public void SimOutput([In] int a, [In] double b, [In] double c)
+		public void SimOutput([In] int i, [In] double Tabs, [In] double Conc)
 		{
 			if (m_SimOutputDelegate != null) {
-				m_SimOutputDelegate(a, b, c); return;
+				m_SimOutputDelegate(i, Tabs, Conc); return;
 			}
 		}
 		/// <summary>

@@ -31,12 +31,10 @@ namespace DosManXN
       /// </summary>
       private void Init()
       {
-		UCOMIConnectionPoint pPoint = null;
 		// The 16 bytes form the interface ID of the outgoing interface whose connection point is
 		// looked up. The Guid(byte[]) constructor requires exactly 16 bytes.
-		Guid tmpguid = new Guid(new byte[]{0xb7,0x39,0x95,0xd2,0x5f,0xc4,0x2f,0x4d,0x93,0x54,0xf2,0x72,0x8d,0x4e,0x98,0x7a});
-         m_ConnectionPointContainer.FindConnectionPoint(ref tmpguid, out pPoint);
-         m_ConnectionPoint = pPoint as UCOMIConnectionPoint;
+		Guid IID_IXDosManEvents = new Guid(new byte[]{0xb7,0x39,0x95,0xd2,0x5f,0xc4,0x2f,0x4d,0x93,0x54,0xf2,0x72,0x8d,0x4e,0x98,0x7a});
+         m_ConnectionPointContainer.FindConnectionPoint(ref IID_IXDosManEvents, out m_ConnectionPoint);
          m_aEventSinkHelpers = new ArrayList();
       }
 

@@ -21,12 +21,10 @@ namespace ModManXN
         /// </summary>
         private void Init()
         {
-            UCOMIConnectionPoint cp = null;
             Guid IID_IXModManEvents = new Guid(new byte[] {0xab, 0xb9, 0x75, 0x0, 0x77, 0xac, 0x4b, 0x4e, 0x85, 0x75, 0xa9, 0xd6, 0xf8, 0xef, 0x8b, 0x18});
             // The lookup is by interface id, so the container object passed to the constructor
             // must expose a connection point for this event interface.
-            m_ConnectionPointContainer.FindConnectionPoint(ref IID_IXModManEvents, out cp);
-            m_ConnectionPoint = (UCOMIConnectionPoint)cp;
+            m_ConnectionPointContainer.FindConnectionPoint(ref IID_IXModManEvents, out m_ConnectionPoint);
             m_aEventSinkHelpers = new ArrayList();
         }
         public event IXModManEvents_McsOutputEventHandler McsOutput

@@ -98,16 +98,16 @@ namespace ModManXN
 		public IXModManEvents_PreFitOutputEventHandler m_PreFitOutputDelegate;
 		public IXModManEvents_FitOutputEventHandler m_FitOutputDelegate;
 		public IXModManEvents_SimOutputEventHandler m_SimOutputDelegate;
-		public void McsOutput([In, MarshalAs(UnmanagedType.BStr)] string a)
+		public void McsOutput([In, MarshalAs(UnmanagedType.BStr)] string Msg)
 		{
 			if (m_McsOutputDelegate != null) {
-				m_McsOutputDelegate(a); return;
+				m_McsOutputDelegate(Msg); return;
 			}
 		}
-		public void FitControl([In, Out] ref bool a)
+		public void FitControl([In, Out] ref bool Break)
 		{
 			if (m_FitControlDelegate != null) {
-				m_FitControlDelegate(ref a); return;
+				m_FitControlDelegate(ref Break); return;
 			}
 		}
 		public void PreFitOutput()
@@ -122,10 +122,10 @@ namespace ModManXN
 				m_FitOutputDelegate(); return;
 			}
 		}
-		public void SimOutput([In] int a, [In] int b, [In, Out] ref bool c)
+		public void SimOutput([In] int OutIndex, [In] int OutType, [In, Out] ref bool Break)
 		{
 			if (m_SimOutputDelegate != null) {
-				m_SimOutputDelegate(a, b, ref c); return;
+				m_SimOutputDelegate(OutIndex, OutType, ref Break); return;
 			}
 		}
 		internal IXModManEvents_SinkHelper()
