@@ -5,16 +5,15 @@ using TestFunc;
 
 internal class Test
 {
-   public const int ERROFF = unchecked((int)-2147221504);
+   public const int ERROFF = -2147221504;
 
    public static void Main (string[] args)
    {
       Test_Base TestClass = null;
-      string x = "Usage: Test <class>";
       try
       {
          if (args.Length != 1)
-            throw new Exception (x);
+            throw new Exception ("Usage: Test <class>");
          TestClass = LoadTestClass (args[0]);
          TestClass.Execute ();
       }
@@ -22,7 +21,7 @@ internal class Test
       {
          Console.WriteLine ("COMException: " + e.Message);
          // Prints the code relative to ERROFF, so a COM error code of -2147221503 shows as 1.
-         Console.WriteLine ("ErrorCode   : " + ((int)e.ErrorCode - ERROFF));
+         Console.WriteLine ("ErrorCode   : " + (e.ErrorCode - ERROFF));
       }
       catch (Exception e)
       {
