@@ -11,7 +11,6 @@ namespace TestFunc {
             var xdb = DosMan.Database;
             var xdv = DosMan.Database.DrugVector;
             var reg = DosMan.Dosage;
-            var RP = reg.Regimen(TXRegType.REG_EXA);
 
             xdb.DataPath = "NEPharm";
 

@@ -55,10 +55,10 @@ public class Test_DynaModel : Test_Base
         Println("");
 
         // Nit and Sosq report the iteration count and the final sum of squares of the fit.
-        Println("Nit    = " + ((ModManXN.IXFitInfo)ModMan.FitInfo).FitData.Nit);
-        Println("Sosq   = " + ((ModManXN.IXFitInfo)ModMan.FitInfo).FitData.Sosq);
-        Println("Exp.L1 = " + ((ModManXN.IXSymbol)((ModManXN.IXModInfo)ModMan.ModInfo).Symbols(TSymType.stNone, "Exp.L1", "")).Value);
-        Println("Exp.P1 = " + ((ModManXN.IXSymbol)((ModManXN.IXModInfo)ModMan.ModInfo).Symbols(TSymType.stNone, "Exp.P1", "")).Value);
+        Println("Nit    = " + ((IXFitInfo)ModMan.FitInfo).FitData.Nit);
+        Println("Sosq   = " + ((IXFitInfo)ModMan.FitInfo).FitData.Sosq);
+        Println("Exp.L1 = " + ((IXSymbol)ModMan.ModInfo.Symbols(TSymType.stNone, "Exp.L1", "")).Value);
+        Println("Exp.P1 = " + ((IXSymbol)ModMan.ModInfo.Symbols(TSymType.stNone, "Exp.P1", "")).Value);
 
     }
 

@@ -30,7 +30,7 @@ public class Test_Fitting : Test_Base
         Println("");
         IXModInfo ModInfo = ModMan.ModInfo;
         // FitData is read after Optimize so that it holds the finished fit.
-        IXFitData FitData = ((ModManXN.IXFitInfo)ModMan.FitInfo).FitData;
+        IXFitData FitData = ((IXFitInfo)ModMan.FitInfo).FitData;
         n = ModInfo.Npar;
 
         Println("CPU time    : " + (int)FitData.CPUtime + " msec");
@@ -41,7 +41,7 @@ public class Test_Fitting : Test_Base
         // error.
         for (i = 0; i < n; i++)
         {
-            IXSymbol Symbol = (ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stPar, i, "");
+            IXSymbol Symbol = (IXSymbol)ModInfo.Symbols(TSymType.stPar, i, "");
             // Names longer than eight characters are not cut, only padded, so columns can shift.
             name  = fmt(Symbol.NameFull, 8);
             value = fmt(Symbol.Value, 8, 4);

@@ -2,7 +2,7 @@ using ModManXN;
 
 namespace TestFunc
 {
-public partial class Test_FittingEvents : Test_Base
+public class Test_FittingEvents : Test_Base
 {
     private IXModInfo ModInfo;
     private IXFitData FitData;
@@ -25,7 +25,7 @@ public partial class Test_FittingEvents : Test_Base
 
         // FitOutput reads the iteration data from FitData, which the fit keeps up to date.
         ModInfo = ModMan.ModInfo;
-        FitData = ((ModManXN.IXFitInfo)ModMan.FitInfo).FitData;
+        FitData = ((IXFitInfo)ModMan.FitInfo).FitData;
 
         Println("Fitting model     : ...");
         Println("");

@@ -37,17 +37,17 @@ public class Test_IterateCorrelations : Test_Base
         // columns line up with rows.
         for (j = 0; j < n; j++)
         {
-            IXSymbol Symbol = (ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stPar, j, "");
+            IXSymbol Symbol = (IXSymbol)ModInfo.Symbols(TSymType.stPar, j, "");
             Print(Symbol.NameFull + "\t");
         }
         Println("");
         for (i = 0; i < n; i++)
         {
-            IXSymbol Symbol = (ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stPar, i, "");
+            IXSymbol Symbol = (IXSymbol)ModInfo.Symbols(TSymType.stPar, i, "");
             Print(Symbol.NameFull + "\t");
             for (j = 0; j < n; j++)
             {
-                IXCorrelation Correlation = (ModManXN.IXCorrelation)ModInfo.Correlations(i, j);
+                IXCorrelation Correlation = (IXCorrelation)ModInfo.Correlations(i, j);
                 Print(fmt(Correlation.Value, 6, 4) + "\t");
             }
             Println("");

@@ -7,7 +7,7 @@ public class Test_IterateObjects : Test_Base
 
     public override void Execute(string ModPath)
     {
-        int i1, i2, i3, i4, i5, i7;
+        int i, iObj, iSym, iMod, nObj, nPar, tBuild;
 
         Println("----------------");
         Println("OBJECT ITERATION");
@@ -29,52 +29,52 @@ public class Test_IterateObjects : Test_Base
 
         IXModInfo ModInfo = ModMan.ModInfo;
         IXGenInfo GenInfo = ModMan.GenInfo;
-        i4 = ModInfo.Nmod;
-        i7 = (int)GenInfo.BuildTime;
+        nObj = ModInfo.Nmod;
+        tBuild = (int)GenInfo.BuildTime;
 
-        Println("Number of objects : " + i4);
-        Println("Build time        : " + i7 + " msec");
+        Println("Number of objects : " + nObj);
+        Println("Build time        : " + tBuild + " msec");
 
         Println("");
         Println("List of objects:");
-        for (i1 = 0; i1 < i4; i1++)
+        for (i = 0; i < nObj; i++)
         {
-            IXSubModel SubModel = (ModManXN.IXSubModel)ModInfo.SubModels(i1);
-            Println((i1+1) + "\t" + SubModel.ObjName);
-            Pause(i1, 10);
+            IXSubModel SubModel = (IXSubModel)ModInfo.SubModels(i);
+            Println((i+1) + "\t" + SubModel.ObjName);
+            Pause(i, 10);
         }
 
-        IXSubModel SubModel2 = (ModManXN.IXSubModel)ModInfo.SubModels("I3");
-        i5 = SubModel2.Npar;
+        IXSubModel SubModel2 = (IXSubModel)ModInfo.SubModels("I3");
+        nPar = SubModel2.Npar;
 
         Println("");
         Println("Class of object I3: " + SubModel2.ClsName);
 
         Println("");
         Println("List of parameters in object I3:");
-        for (i1 = 0; i1 < i5; i1++)
+        for (i = 0; i < nPar; i++)
         {
-            IXSymbol Symbol = (ModManXN.IXSymbol)SubModel2.Symbols(TSymType.stPar, i1);
-            Println((i1+1) + "\t" + Symbol.Name + "\t" + Symbol.Value);
+            IXSymbol Symbol = (IXSymbol)SubModel2.Symbols(TSymType.stPar, i);
+            Println((i+1) + "\t" + Symbol.Name + "\t" + Symbol.Value);
         }
 
         // ObjIndex and SubIndex address k01 within object I3, while ModIndex is its position among
         // all parameters of the model, which is why form 1d needs no object.
-        i2 = ((ModManXN.IXSubModel)ModInfo.SubModels("I3")).ObjIndex;
-        i3 = ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stNone, "I3.k01", "")).SubIndex;
-        i4 = ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stNone, "I3.k01", "")).ModIndex;
+        iObj = ((IXSubModel)ModInfo.SubModels("I3")).ObjIndex;
+        iSym = ((IXSymbol)ModInfo.Symbols(TSymType.stNone, "I3.k01", "")).SubIndex;
+        iMod = ((IXSymbol)ModInfo.Symbols(TSymType.stNone, "I3.k01", "")).ModIndex;
 
 		// Each line names I3.k01 through a different addressing route; all should print the same
 		// full name.
 		Println("\nAlternate symbol addressing modes:");
-        Println("1a\t" + ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stNone, "I3.k01", "")).NameFull);
-        Println("1b\t" + ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stNone, "k01", "I3")).NameFull);
-        Println("1c\t" + ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stPar, i3, i2)).NameFull);
-        Println("1d\t" + ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stPar, i4, "")).NameFull);
-        Println("2a\t" + ((ModManXN.IXSymbol)((ModManXN.IXSubModel)ModInfo.SubModels("I3")).Symbols(TSymType.stNone, "k01")).NameFull);
-        Println("2b\t" + ((ModManXN.IXSymbol)((ModManXN.IXSubModel)ModInfo.SubModels("I3")).Symbols(TSymType.stPar, i3)).NameFull);
-        Println("2c\t" + ((ModManXN.IXSymbol)((ModManXN.IXSubModel)ModInfo.SubModels(i2)).Symbols(TSymType.stNone, "k01")).NameFull);
-        Println("2d\t" + ((ModManXN.IXSymbol)((ModManXN.IXSubModel)ModInfo.SubModels(i2)).Symbols(TSymType.stPar, i3)).NameFull);
+        Println("1a\t" + ((IXSymbol)ModInfo.Symbols(TSymType.stNone, "I3.k01", "")).NameFull);
+        Println("1b\t" + ((IXSymbol)ModInfo.Symbols(TSymType.stNone, "k01", "I3")).NameFull);
+        Println("1c\t" + ((IXSymbol)ModInfo.Symbols(TSymType.stPar, iSym, iObj)).NameFull);
+        Println("1d\t" + ((IXSymbol)ModInfo.Symbols(TSymType.stPar, iMod, "")).NameFull);
+        Println("2a\t" + ((IXSymbol)((IXSubModel)ModInfo.SubModels("I3")).Symbols(TSymType.stNone, "k01")).NameFull);
+        Println("2b\t" + ((IXSymbol)((IXSubModel)ModInfo.SubModels("I3")).Symbols(TSymType.stPar, iSym)).NameFull);
+        Println("2c\t" + ((IXSymbol)((IXSubModel)ModInfo.SubModels(iObj)).Symbols(TSymType.stNone, "k01")).NameFull);
+        Println("2d\t" + ((IXSymbol)((IXSubModel)ModInfo.SubModels(iObj)).Symbols(TSymType.stPar, iSym)).NameFull);
     }
 
 }

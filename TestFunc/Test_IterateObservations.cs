@@ -43,7 +43,7 @@ public class Test_IterateObservations : Test_Base
         // stAny apply no filter.
         for (i = 0; i < nObs; i++)
         {
-            Observation = (ModManXN.IXObservation)ModInfo.Observations(i, TSymType.stAny, -1, -1);
+            Observation = (IXObservation)ModInfo.Observations(i, TSymType.stAny, -1, -1);
             sTime = fmt(Observation.DTime, 10, 4);
             sObs  = fmt(Observation.Value, 10, 4);
             sPred = fmt(Observation.Pred, 10, 4);
@@ -59,7 +59,7 @@ public class Test_IterateObservations : Test_Base
         // same points appear grouped by symbol.
         for (i = 0; i < nDat; i++)
         {
-            Symbol = (ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stData, i, "");
+            Symbol = (IXSymbol)ModInfo.Symbols(TSymType.stData, i, "");
             sObj = Symbol.NameFull;
             n = Symbol.Nobs;
             Println("");
@@ -67,7 +67,7 @@ public class Test_IterateObservations : Test_Base
             // The pause counter restarts for each symbol, since it uses j.
             for (j = 0; j < n; j++)
             {
-                Observation = (ModManXN.IXObservation)Symbol.Observations(j);
+                Observation = (IXObservation)Symbol.Observations(j);
                 sTime = fmt(Observation.DTime, 10, 4);
                 sObs  = fmt(Observation.Value, 10, 4);
                 sPred = fmt(Observation.Pred, 10, 4);

@@ -37,11 +37,11 @@ public class Test_Simulation : Test_Base
         Println("");
         // Each lookup uses a full object.symbol name with an empty scope; a name not in A01a.mod
         // would fail here.
-        Println("Value of D1.A1 : " + ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stNone, "D1.A1", "")).Value);
-        Println("Value of D2.A1 : " + ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stNone, "D2.A1", "")).Value);
-        Println("Value of D3.A1 : " + ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stNone, "D3.A1", "")).Value);
-        Println("Value of D4.A1 : " + ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stNone, "D4.A1", "")).Value);
-        Println("Value of D5.A1 : " + ((ModManXN.IXSymbol)ModInfo.Symbols(TSymType.stNone, "D5.A1", "")).Value);
+        Println("Value of D1.A1 : " + ((IXSymbol)ModInfo.Symbols(TSymType.stNone, "D1.A1", "")).Value);
+        Println("Value of D2.A1 : " + ((IXSymbol)ModInfo.Symbols(TSymType.stNone, "D2.A1", "")).Value);
+        Println("Value of D3.A1 : " + ((IXSymbol)ModInfo.Symbols(TSymType.stNone, "D3.A1", "")).Value);
+        Println("Value of D4.A1 : " + ((IXSymbol)ModInfo.Symbols(TSymType.stNone, "D4.A1", "")).Value);
+        Println("Value of D5.A1 : " + ((IXSymbol)ModInfo.Symbols(TSymType.stNone, "D5.A1", "")).Value);
         
         Println("");
         Println("Ready");

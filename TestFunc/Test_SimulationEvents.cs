@@ -2,7 +2,7 @@ using ModManXN;
 
 namespace TestFunc
 {
-public partial class Test_SimulationEvents : Test_Base
+public class Test_SimulationEvents : Test_Base
 {
     private IXModInfo ModInfo;
 
