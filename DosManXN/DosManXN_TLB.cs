@@ -9,7 +9,7 @@ namespace DosManXN
     /// this CLSID. No managed body exists for any member, and ClassInterface None means no class
     /// interface is generated, so calls go through the implemented interfaces.
     /// </summary>
-    [ClassInterface((short) 0), TypeLibType((short) 2), Guid("C41B4D65-DBC3-4B62-AF8B-5C81A83C783F"), ComImport]
+    [ClassInterface(ClassInterfaceType.None), TypeLibType(2), Guid("C41B4D65-DBC3-4B62-AF8B-5C81A83C783F"), ComImport]
     public class XDatabaseClass : XDatabase, IXDatabase
     {
         /// <summary>
@@ -34,7 +34,7 @@ namespace DosManXN
     /// The event interface list is a null-separated string ending in a double null; the runtime
     /// reads IXDosManEvents from it to wire up IXDosManEvents_Event.
     /// </summary>
-    [Guid("B077F0FE-7B61-4C82-ADAB-1137F540C8E4"), TypeLibType((short) 2), ComImport, ComSourceInterfaces("DosManXN.IXDosManEvents\0\0"), ClassInterface((short) 0)]
+    [Guid("B077F0FE-7B61-4C82-ADAB-1137F540C8E4"), TypeLibType(2), ComImport, ComSourceInterfaces("DosManXN.IXDosManEvents\0\0"), ClassInterface(ClassInterfaceType.None)]
     public class XDosManClass : XDosMan, IXDosMan, IXDosManEvents_Event
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
@@ -49,7 +49,7 @@ namespace DosManXN
         public virtual extern double NormCLcr();
     }
 
-    [TypeLibType((short) 2), ClassInterface((short) 0), ComImport, Guid("9E0A4DC5-9EAD-4F88-8B58-AEAAA1EE2BFB")]
+    [TypeLibType(2), ClassInterface(ClassInterfaceType.None), ComImport, Guid("9E0A4DC5-9EAD-4F88-8B58-AEAAA1EE2BFB")]
     public class XDosageClass : XDosage, IXDosage
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(9)]
@@ -81,7 +81,7 @@ namespace DosManXN
         public virtual extern XRegimen Regimen([In] TXRegType RegType);
     }
 
-    [ClassInterface((short) 0), TypeLibType((short) 2), Guid("B0CF5116-ED48-427A-AC57-404CE6628FA5"), ComImport]
+    [ClassInterface(ClassInterfaceType.None), TypeLibType(2), Guid("B0CF5116-ED48-427A-AC57-404CE6628FA5"), ComImport]
     public class XDrugClass : XDrug, IXDrug
     {
         [DispId(2), MethodImpl(MethodImplOptions.InternalCall)]
@@ -90,7 +90,7 @@ namespace DosManXN
         public virtual extern void Reset();
     }
 
-    [Guid("4BE5E57D-C1E3-4327-AA9C-B5B11FB2798E"), TypeLibType((short) 2), ClassInterface((short) 0), ComImport]
+    [Guid("4BE5E57D-C1E3-4327-AA9C-B5B11FB2798E"), TypeLibType(2), ClassInterface(ClassInterfaceType.None), ComImport]
     public class XDrugConsParmClass : XDrugConsParm, IXDrugConsParm
     {
         /// <summary>
@@ -101,7 +101,7 @@ namespace DosManXN
         public virtual extern double get_Parm([In] TXConsParmIndex ParmIndex);
     }
 
-    [ClassInterface((short) 0), TypeLibType((short) 2), Guid("CDBC2BE9-E84F-46F1-84BF-7DD6A6E63F72"), ComImport]
+    [ClassInterface(ClassInterfaceType.None), TypeLibType(2), Guid("CDBC2BE9-E84F-46F1-84BF-7DD6A6E63F72"), ComImport]
     public class XDrugParmInfoClass : XDrugParmInfo, IXDrugParmInfo
     {
         [return: MarshalAs(UnmanagedType.Interface)]
@@ -109,7 +109,7 @@ namespace DosManXN
         public virtual extern XParameter Parm([In] TXParmIndex ParmIndex);
     }
 
-    [TypeLibType((short) 2), ClassInterface((short) 0), Guid("B64465F9-4C46-4918-B077-EEE8DF956EAF"), ComImport]
+    [TypeLibType(2), ClassInterface(ClassInterfaceType.None), Guid("B64465F9-4C46-4918-B077-EEE8DF956EAF"), ComImport]
     public class XNEPharmInfoClass : XNEPharmInfo, IXNEPharmInfo
     {
         [return: MarshalAs(UnmanagedType.Interface)]
@@ -117,7 +117,7 @@ namespace DosManXN
         public virtual extern XParameter Parm([In] TXNEParmIndex ParmIndex);
     }
 
-    [ClassInterface((short) 0), ComImport, TypeLibType((short) 2), Guid("842FC8D6-C814-4DC3-BF74-89197CEA7E94")]
+    [ClassInterface(ClassInterfaceType.None), ComImport, TypeLibType(2), Guid("842FC8D6-C814-4DC3-BF74-89197CEA7E94")]
     public class XPatientClass : XPatient, IXPatient
     {
         [MethodImpl(MethodImplOptions.InternalCall), DispId(2)]
@@ -126,7 +126,7 @@ namespace DosManXN
         public virtual extern void Reset();
     }
 
-    [TypeLibType((short) 2), Guid("FEA5303E-777D-4FDE-9111-04D73C07F9B1"), ClassInterface((short) 0), ComImport]
+    [TypeLibType(2), Guid("FEA5303E-777D-4FDE-9111-04D73C07F9B1"), ClassInterface(ClassInterfaceType.None), ComImport]
     public class XSettingsClass : XSettings, IXSettings
     {
         /// <summary>
@@ -135,22 +135,22 @@ namespace DosManXN
         [MethodImpl(MethodImplOptions.InternalCall), DispId(17)]
         public virtual extern double get_TimeUnits([In] int Index);
         /// <summary>
-        /// The getter above uses DispId 17 and this setter uses 0x11, which is the same value: both
-        /// halves of one indexed TimeUnits property share a single dispatch ID.
+        /// This setter shares DispId 17 with the getter above: both halves of one indexed
+        /// TimeUnits property share a single dispatch ID.
         /// </summary>
-        [DispId(0x11), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(17), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void set_TimeUnits([In] int Index, [In] double Value);
         [MethodImpl(MethodImplOptions.InternalCall), DispId(1)]
         public virtual extern void ClearDoseUnits();
         [DispId(12), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void ClearTimeUnits();
-        [DispId(0x12), MethodImpl(MethodImplOptions.InternalCall)]
+        [DispId(18), MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern double get_DoseCombi([In] int Index);
         /// <summary>
-        /// This setter shares DispId 0x12 with get_DoseCombi, so the pair forms one indexed
+        /// This setter shares DispId 18 with get_DoseCombi, so the pair forms one indexed
         /// DoseCombi property; changing one ID without the other splits it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.InternalCall), DispId(0x12)]
+        [MethodImpl(MethodImplOptions.InternalCall), DispId(18)]
         public virtual extern void set_DoseCombi([In] int Index, [In] double Value);
     }
 }
