@@ -1,6 +1,6 @@
 // Stand-in for the DosMan COM engine (there is no COM here): the dosage manager with its patient,
 // drug, settings, dosage and database, saved to a file and loaded back, firing the engine's
-// events through the first commit's event provider.
+// events through the interop's event provider.
 namespace DosManXN
 {
     using System;

@@ -1,6 +1,6 @@
 // Stand-in for the ModMan COM engine (there is no COM here): loads the class library and the
 // model from plain-text section files, builds the model, simulates it and fits it to its
-// observations, and fires the engine's events through the first commit's event provider.
+// observations, and fires the engine's events through the interop's event provider.
 namespace ModManXN
 {
     using System;
