@@ -42,7 +42,7 @@ namespace TestFunc {
             reg.CalcDos(true);
             reg.CalcPracDos(TXRegType.REG_EXA);
 
-            for (int i = 0; i <= 9; ++i)
+            for (int i = 0; i <= (int)TXRegType.REG_P4; ++i)
                 PrintRegimen(reg.Regimen((TXRegType)i));
 
             // Test_Profile loads this file, so this test must run first.

@@ -21,8 +21,8 @@ namespace TestFunc {
             Println("LIST OF DOSMAN PARAMETERS:");
             Println("");
             Println("Name\tValue\tUnit\t\tState\t");
-            // Lists parameter indexes 0 to 19; the loop bound must stay within TXParmIndex.
-            for (int i = 0; i < 20; ++i) {
+            // Lists every parameter of TXParmIndex.
+            for (int i = 0; i < (int)TXParmIndex.PAR_COUNT; ++i) {
                 Print(fmt(xparminfo.Parm((TXParmIndex)i).Name, 5) + "\t");
                 // Value is printed with width 6 and 4 decimals.
                 Print(fmt(xparminfo.Parm((TXParmIndex)i).Value, 6, 4) + "\t");
